@@ -1,0 +1,8 @@
+/*
+ * An empty class with no members.
+ */
+using UnityEngine;
+
+public class Consts
+{
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace LitJson
+{
+	[AttributeUsage (AttributeTargets.Class        |
+	                 AttributeTargets.Field        |
+	                 AttributeTargets.Property)]
+	public class IgnoreAttribute : Attribute
+	{
+	}
+}
