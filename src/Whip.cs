@@ -1,6 +1,6 @@
 /*
  * A brief lash active for 0.1 game-time seconds, with its attack taken from the player's
- * ArmsType.马鞭 entry and hits handled by the base trigger.
+ * ArmsType.皮鞭 entry and hits handled by the base trigger.
  */
 using UnityEngine;
 /// <summary>
@@ -15,7 +15,7 @@ public class Whip : Arms
         gameObject.SetActive(true);
         foreach (var aa in gc.player.userData.UADS)
         {
-            if (aa.AT == ArmsType.马鞭)
+            if (aa.AT == ArmsType.皮鞭)
             {
                 attack = aa.Attack;
                 break;
