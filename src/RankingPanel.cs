@@ -41,6 +41,7 @@ public class RankingPanel : MonoBehaviour
         {
             int a = i + 1;
             Ranking r = Instantiate(ranking);
+            rankings.Add(r);
             r.transform.SetParent(content);
             r.transform.localScale = Vector3.one;
             if (i == 50)
