@@ -31,6 +31,9 @@ public static class Program
                         Console.WriteLine("no active button " + words[1]);
                     }
                     break;
+                case "down" or "drag" or "up" when !SampleScene.joystick.gameObject.activeInHierarchy:
+                    Console.WriteLine("the joystick shows in a game only");
+                    break;
                 case "down":
                     SampleScene.joystick.OnPointerDown(touch);
                     break;

@@ -166,10 +166,6 @@ public static class SampleScene
         player.effD = Body("Shield", player.transform, 0);
         player.audios = Many(3, i => player.gameObject.AddComponent<AudioSource>());
         player.HPImage = Make<Image>("HPBar", player.transform);
-        joystick = Make("Joystick", canvas, true, typeof(RectTransform)).AddComponent<FloatingJoystick>();
-        joystick.background = (RectTransform)Make("JoystickBackground", joystick.transform, true, typeof(RectTransform)).transform;
-        joystick.background.sizeDelta = new Vector2(200, 200);
-        player.variableJoystick = joystick;
 
         rankingPanel = Make<RankingPanel>("RankingPanel", canvas, false);
         rankingPanel.gc = gc;
@@ -192,6 +188,10 @@ public static class SampleScene
         gc.gamePanel.buttonA = Button("pause", gc.gamePanel.transform, gc.gamePanel.StopPanel);
         gc.gamePanel.buttonB = Button("resume", gc.gamePanel.transform, gc.gamePanel.StarPanel);
         gc.gamePanel.expImage = Make<Image>("EXPBar", gc.gamePanel.transform);
+        joystick = Make("Joystick", gc.gamePanel.transform, true, typeof(RectTransform)).AddComponent<FloatingJoystick>();
+        joystick.background = (RectTransform)Make("JoystickBackground", joystick.transform, true, typeof(RectTransform)).transform;
+        joystick.background.sizeDelta = new Vector2(200, 200);
+        player.variableJoystick = joystick;
 
         var upgrade = gc.upgrPanel = Make<UpgrPanel>("UpgrPanel", canvas, false);
         upgrade.gc = gc;

@@ -20,7 +20,7 @@ public class Flying : Arms
         gameObject.SetActive(true);
         foreach (var aa in gc.player.userData.UADS)
         {
-            if (aa.AT == ArmsType.飞刀)
+            if (aa.AT == ArmsType.飞星权杖)
             {
                 attack = aa.Attack;
                 break;

@@ -1,25 +1,15 @@
 using StarkSDKSpace;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>The jobs of a game played through SampleScene, each test on a newly loaded scene.</summary>
 public class SceneTests
 {
-    static GameController gc => SampleScene.gc;
-
     public SceneTests()
     {
-        GlobalManager.GameTime = 0;
-        StarkAdManager.ViewerSkips = false;
-        PlayerPrefs.DeleteAll();
-        UnityEngine.Random.InitState(7);
-        SampleScene.Load();
-        Engine.Frame();
+        Load();
     }
-
-    static void Click(string name) => Assert.True(SampleScene.Click(name), name);
-
-    static bool Shown(MonoBehaviour panel) => panel.gameObject.activeInHierarchy;
 
     static StarkGameRecorder.VideoRecordState Recorder => StarkSDK.API.GetStarkGameRecorder().GetVideoRecordState();
 
