@@ -84,20 +84,17 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force,
-        Acceleration,
-        Impulse,
         VelocityChange,
     }
 
-    /// <summary>A body of mass 1 that each frame moves its object by its velocity.</summary>
+    /// <summary>A body that each frame moves its object by its velocity.</summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += mode == ForceMode.VelocityChange || mode == ForceMode.Impulse ? force : force * Time.fixedDeltaTime;
+            velocity += force;
         }
 
         internal override void Step(float deltaTime)
