@@ -56,9 +56,9 @@ public static class SampleScene
         return label;
     }
 
-    static Button Button(string name, Transform parent, Action click, bool active = true)
+    static Button Button(string name, Transform parent, Action click)
     {
-        var button = Make<Button>(name, parent, active);
+        var button = Make<Button>(name, parent);
         button.onClick.AddListener(click);
         return button;
     }
@@ -108,6 +108,7 @@ public static class SampleScene
         audio.soundMusics = Many(Enum.GetValues<MUType>().Length, i => Silence(60));
         audio.soundEffectSE = Many(Enum.GetValues<SEType>().Length, i => Silence());
         audio.soundEffectAE = Many(Enum.GetValues<ArmsType>().Length, i => Silence());
+        // The scene's music starts with it and, its controller kept across loads, plays on after a restart.
         if (!AudioController.Instance.audioMU.isPlaying)
         {
             AudioController.Instance.PlayMusic(MUType.背景音乐);
