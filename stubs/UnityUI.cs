@@ -17,7 +17,9 @@ namespace UnityEngine.UI
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public float fillAmount = 1;
+        float fill = 1;
+
+        public float fillAmount { get => fill; set => fill = Math.Clamp(value, 0f, 1f); }
     }
 
     public class Button : Component
