@@ -34,9 +34,9 @@ public class MagicBook : Arms
         {
             rt.gameObject.SetActive(false);
         }
-        // Rotation is speed degrees per frame, not scaled by frame time or GameTime, and it
-        // continues after rt is hidden.
-        rt.Rotate(Vector3.forward * speed, Space.World);
-        transform.Rotate(-Vector3.forward * speed, Space.World);
+        // Rotation is speed degrees per frame while the game runs (GameTime stops it), not scaled
+        // by frame time, and it continues after rt is hidden.
+        rt.Rotate(Vector3.forward * speed * GlobalManager.GameTime, Space.World);
+        transform.Rotate(-Vector3.forward * speed * GlobalManager.GameTime, Space.World);
     }
 }
