@@ -46,7 +46,7 @@ public class Enemy : MonoBehaviour
             {
                 if (ec == EnemyCategory.喽啰C)
                 {
-                    transform.Translate(vector3.normalized * speed * Time.deltaTime*GlobalManager.GameTime*SLowValue*0.45f, Space.Self);
+                    transform.Translate(vector3.normalized * speed * Time.deltaTime*GlobalManager.GameTime*SLowValue*GameController.EnemySpeedScale, Space.Self);
                     DesTime -= Time.deltaTime * GlobalManager.GameTime;
                     if(DesTime <= 0)
                     {
@@ -57,7 +57,7 @@ public class Enemy : MonoBehaviour
                 else
                 {
                     sr.flipX =(transform.position.x >= player.transform.position.x);
-                    transform.position = Vector3.MoveTowards(transform.position, player.transform.position, speed * Time.deltaTime * GlobalManager.GameTime*SLowValue*0.45f);
+                    transform.position = Vector3.MoveTowards(transform.position, player.transform.position, speed * Time.deltaTime * GlobalManager.GameTime*SLowValue*GameController.EnemySpeedScale);
                 }
             }
 

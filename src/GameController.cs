@@ -6,9 +6,9 @@ using System;
 
 public class GameController : MonoBehaviour
 {
-    public const float PRD = 0.2f;
-    public const float PSD = 0.00045f;
-    public const float ESD = 0.45f;
+    public const float RangeScale = 0.2f;
+    public const float PlayerSpeedScale = 0.00045f;
+    public const float EnemySpeedScale = 0.45f;
     /// <summary>
     /// 主角
     /// </summary>
@@ -259,7 +259,7 @@ public class GameController : MonoBehaviour
     public List<UserArmsData> ATGS = new List<UserArmsData>()
     {
         new UserArmsData(){ AT= ArmsType.寒冰铠甲,Level = 1,Defense = 10,Cooling = 5f,Range=10,Value=0.4f,Desc="增加10点防御，每过5秒，降低10码范围内的怪物移速40%，持续1秒"},
-        new UserArmsData(){AT= ArmsType.寒冰铠甲,Level = 2,Defense = 12,Cooling = 4.5f,Range=10,Value=ESD,Desc="增加12点防御，每过4.5秒，降低10码范围内的怪物移速45%，持续1秒"},
+        new UserArmsData(){AT= ArmsType.寒冰铠甲,Level = 2,Defense = 12,Cooling = 4.5f,Range=10,Value=0.45f,Desc="增加12点防御，每过4.5秒，降低10码范围内的怪物移速45%，持续1秒"},
         new UserArmsData(){AT= ArmsType.寒冰铠甲,Level = 3,Defense = 15,Cooling = 4f,Range=10,Value=0.5f,Desc="增加15点防御，每过4秒，降低10码范围内的怪物移速50%，持续1秒"},
         new UserArmsData(){AT= ArmsType.寒冰铠甲,Level = 4,Defense = 18,Cooling = 3.5f,Range=10,Value=0.55f,Desc="增加18点防御，每过3.5秒，降低10码范围内的怪物移速55%，持续1秒"},
         new UserArmsData(){AT= ArmsType.寒冰铠甲,Level = 5,Defense = 22,Cooling = 3f,Range=10,Value=0.6f,Desc="增加22点防御，每过3秒，降低10码范围内的怪物移速60%，持续1秒"},

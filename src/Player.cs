@@ -116,7 +116,7 @@ public class Player : MonoBehaviour
                         Enemy a = gc.enemys[i];
                         if (a != null)
                         {
-                            if (Vector3.Distance(transform.position, a.transform.position) <= userData.UADS[9].Range * 0.2f)
+                            if (Vector3.Distance(transform.position, a.transform.position) <= userData.UADS[9].Range * GameController.RangeScale)
                             {
                                 a.SlowDown(1, userData.UADS[9].Value);
                                 int b = userData.UADS[9].Attack + userData.Attack;
@@ -175,7 +175,7 @@ public class Player : MonoBehaviour
                             {
                                 if (E != null)
                                 {
-                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * 0.2f)
+                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * GameController.RangeScale)
                                     {
                                         gc.CreateFireball(E);
                                         item.Rele = 0;
@@ -197,7 +197,7 @@ public class Player : MonoBehaviour
                             {
                                 if (E != null)
                                 {
-                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * 0.2f)
+                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * GameController.RangeScale)
                                     {
                                         gc.CreateLigh(E);
                                         item.Rele = 0;
@@ -217,7 +217,7 @@ public class Player : MonoBehaviour
                             {
                                 if (E != null)
                                 {
-                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * 0.2f)
+                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * GameController.RangeScale)
                                     {
                                         E.SlowDown(1, item.Value);
                                     }
@@ -231,7 +231,7 @@ public class Player : MonoBehaviour
                                 Enemy E = gc.enemys[i];
                                 if (E != null)
                                 {
-                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * 0.2f)
+                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * GameController.RangeScale)
                                     {
                                         E.BurnDown(1);
                                         int a = item.Attack + userData.Attack;
@@ -259,7 +259,7 @@ public class Player : MonoBehaviour
                             {
                                 if (E != null)
                                 {
-                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * 0.2f)
+                                    if (Vector3.Distance(transform.position, E.transform.position) <= item.Range * GameController.RangeScale)
                                     {
                                         gc.CreateBlock(E, 2);
                                     }
@@ -390,7 +390,7 @@ public class Player : MonoBehaviour
         {
             mdr = variableJoystick.Direction;
         }
-        transform.position += new Vector3(variableJoystick.Horizontal * userData.Speed * 0.00045f * GlobalManager.GameTime, variableJoystick.Vertical * userData.Speed * 0.00045f * GlobalManager.GameTime);
+        transform.position += new Vector3(variableJoystick.Horizontal * userData.Speed * GameController.PlayerSpeedScale * GlobalManager.GameTime, variableJoystick.Vertical * userData.Speed * GameController.PlayerSpeedScale * GlobalManager.GameTime);
         sr.flipX = variableJoystick.Horizontal >= 0 ? true : false;
     }
 

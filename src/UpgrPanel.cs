@@ -432,7 +432,7 @@ public class UpgrPanel : MonoBehaviour
                         {
                             if (VARIABLE!=null)
                             {
-                                if (Vector3.Distance(VARIABLE.transform.position, gc.player.transform.position) <= UR.UD.ED.Value*0.2f)
+                                if (Vector3.Distance(VARIABLE.transform.position, gc.player.transform.position) <= UR.UD.ED.Value*GameController.RangeScale)
                                 {
                                     VARIABLE.BloodLoss(gc.player, 0);
                                 }
