@@ -48,7 +48,7 @@ public class Experience : MonoBehaviour
             }
         }
     }
-    public void BloodLoss(Player player,float rt=0.2f)
+    public void Collect(Player player,float rt=0.2f)
     {
         this.player = player;
         reTime = rt;

@@ -355,7 +355,7 @@ public class Player : MonoBehaviour
             {
                 if (!exp.isColl)
                 {
-                    exp.BloodLoss(this, 0.2f);
+                    exp.Collect(this, 0.2f);
                 }
             }
         }

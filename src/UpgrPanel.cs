@@ -304,7 +304,7 @@ public class UpgrPanel : MonoBehaviour
     {
         AudioController.Instance.PlaySoundEffect(SEType.按钮);
 
-        RewArd();
+        Reward();
         textA.gameObject.SetActive(false);
         textB.gameObject.SetActive(true);
         foreach (var VARIABLE in buttons)
@@ -318,7 +318,7 @@ public class UpgrPanel : MonoBehaviour
         AudioController.Instance.PlaySoundEffect(SEType.按钮);
         AdvertisementController.ADC.PlayerAdvertisement(()=>
         {
-            RewArd();
+            Reward();
             textA.gameObject.SetActive(false);
             textB.gameObject.SetActive(true);
             foreach (var VARIABLE in buttons)
@@ -339,13 +339,13 @@ public class UpgrPanel : MonoBehaviour
         AudioController.Instance.PlaySoundEffect(SEType.按钮);
         AdvertisementController.ADC.PlayerAdvertisement(()=>
         {
-            RewArd();
+            Reward();
             this.gameObject.SetActive(false);
             GlobalManager.GameTime = 1;
 
         },null);
     }
-    public void RewArd()
+    public void Reward()
     {
 
 
@@ -434,7 +434,7 @@ public class UpgrPanel : MonoBehaviour
                             {
                                 if (Vector3.Distance(VARIABLE.transform.position, gc.player.transform.position) <= UR.UD.ED.Value*GameController.RangeScale)
                                 {
-                                    VARIABLE.BloodLoss(gc.player, 0);
+                                    VARIABLE.Collect(gc.player, 0);
                                 }
                             }
                           
