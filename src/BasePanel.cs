@@ -11,7 +11,7 @@ public class BasePanel : MonoBehaviour
     void Start()
     {
         int playTime = gc.GetPlayTime();
-        this.text.text = "你的记录 " + ((int)(playTime / 60)).ToString("D2") + "分" + ((int)(playTime % 60)).ToString("D2") + "秒";
+        this.text.text = "你的记录 " + (playTime / 60).ToString("D2") + "分" + (playTime % 60).ToString("D2") + "秒";
     }
 
     void Update()

@@ -90,7 +90,7 @@ public class Enemy : MonoBehaviour
             HP -= force;
             gc.CreateTips(transform.position, force, Color.red);
             hpa.gameObject.SetActive(true);
-            hpb.fillAmount = (float)HP / (float)HpMax;
+            hpb.fillAmount = (float)HP / HpMax;
             if (HP <= 0)
             {
                 int sj = Random.Range(0, 100);

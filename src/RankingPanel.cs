@@ -54,7 +54,7 @@ public class RankingPanel : MonoBehaviour
             }
             else
             {
-                playRan.textC.text = ((int)(playTime / 60)).ToString("D2") + "分" + ((int)(playTime % 60)).ToString("D2") + "秒";
+                playRan.textC.text = (playTime / 60).ToString("D2") + "分" + (playTime % 60).ToString("D2") + "秒";
 
                 if (a % 2 == 0)
                 {
@@ -76,7 +76,7 @@ public class RankingPanel : MonoBehaviour
                 else
                 {
                     r.textB.text = Names[temA];
-                    r.textC.text = ((int)(Times[temA] / 60)).ToString("D2") + "分" + ((int)(Times[temA] % 60)).ToString("D2") + "秒";
+                    r.textC.text = (Times[temA] / 60).ToString("D2") + "分" + (Times[temA] % 60).ToString("D2") + "秒";
                     temA++;
                 }
 

@@ -46,7 +46,7 @@ public class UserData
 
     public UserData()
     {
-        List<UserArmsData> UADS = new List<UserArmsData>();
+        UADS = new List<UserArmsData>();
         UADS.Add(new UserArmsData() { AT = ArmsType.皮鞭, LevelMax = 10, Level = 1, Attack = 5, Cooling = 2, Number = 1, Value = 0, Range = 0, Desc = "" });
         UADS.Add(new UserArmsData() { AT = ArmsType.飞刀, LevelMax = 10, Level = 0, Attack = 0, Cooling = 0, Number = 0, Value = 0, Range = 0, Desc = "" });
         UADS.Add(new UserArmsData() { AT = ArmsType.飞星权杖, LevelMax = 12, Level = 0, Attack = 0, Cooling = 0, Number = 0, Value = 0, Range = 0, Desc = "" });
@@ -57,7 +57,6 @@ public class UserData
         UADS.Add(new UserArmsData() { AT = ArmsType.火焰头盔, LevelMax = 5, Level = 0, Attack = 0, Cooling = 0, Number = 0, Value = 0, Range = 0, Desc = "" });
         UADS.Add(new UserArmsData() { AT = ArmsType.比盖的嗜血战斧, LevelMax = 1, Level = 0, Attack = 0, Cooling = 0, Number = 0, Value = 0, Range = 0, Desc = "" });
         UADS.Add(new UserArmsData() { AT = ArmsType.奥里格元素披风, LevelMax = 1, Level = 0, Attack = 0, Cooling = 0, Number = 0, Value = 0, Range = 0, Desc = "" });
-        this.UADS = UADS;
 
         Level = 1;
         HP = 100;
