@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static TestGame;
 
-/// <summary>The jobs of a game played through SampleScene, each test on a newly loaded scene.</summary>
+/// <summary>What a player does in a game played through SampleScene, each test on a newly loaded scene.</summary>
 public class SceneTests
 {
     public SceneTests()
